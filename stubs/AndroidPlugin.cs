@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum AndroidMonth { JANUARY, FEBRUARY, MARCH }
+public enum AndroidMonth { MARCH }
 public enum GADBannerSize { BANNER }
 public enum GPConnectionState { STATE_DISCONNECTED, STATE_CONNECTED }
 

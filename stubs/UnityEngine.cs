@@ -378,8 +378,8 @@ namespace UnityEngine {
 		public const float deltaTime = 0.02f;
 	}
 
-	public enum TouchPhase { Began, Moved, Ended }
-	public enum TextAnchor { UpperCenter, LowerCenter }
+	public enum TouchPhase { Began }
+	public enum TextAnchor { LowerCenter }
 	public enum RuntimePlatform { Android, OSXEditor }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 }
