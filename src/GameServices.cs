@@ -16,15 +16,15 @@ public class GameServices : MonoBehaviour {
 		}
 
 		instance = this;
-		// Leaderboard and ads are created after short delays; until then leaderboardPlayStore and
-		// googleAds are unset.
+		// Leaderboard and ads are created after short delays, or at first use if that comes sooner;
+		// the leaderboard only once online.
 		Invoke ("InitLeaderBoard", 0.25f);
 		Invoke ("InitAds", 1f);
 		DontDestroyOnLoad (transform.gameObject);
 	}
 
 	void InitLeaderBoard() {
-		if (CheckNetwork ()) {
+		if (CheckNetwork () && leaderboardPlayStore == null) {
 			leaderboardPlayStore = new LeaderboardAndroid (Constant.LEADERBOARD_ID);
 		}
 	}
@@ -32,12 +32,14 @@ public class GameServices : MonoBehaviour {
 	internal void SubmitScore(int score) {
 		// Negative scores are never submitted.
 		if (CheckNetwork() && score >= 0) {
+			InitLeaderBoard ();
 			leaderboardPlayStore.UpdateLeaderboardWithScore (score);
 		}
 	}
 
 	internal void ShowLeaderBoard() {
 		if(CheckNetwork()) {
+			InitLeaderBoard ();
 			leaderboardPlayStore.ShowLeaderboard ();
 		} else {
 			ShowMsg ();
@@ -45,10 +47,13 @@ public class GameServices : MonoBehaviour {
 	}
 
 	internal void InitAds() {
-		googleAds = new GoogleAd ();
+		if (googleAds == null) {
+			googleAds = new GoogleAd ();
+		}
 	}
 
 	internal void LoadFullAds () {
+		InitAds ();
 		googleAds.LoadInterstitialAd ();
 	}
 

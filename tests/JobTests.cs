@@ -67,6 +67,7 @@ public class JobTests {
 		Assert.Contains ("Google Play: leaderboard YOUR_LEADERBOARD_ID, best 0", s [2]);
 		Assert.Contains ("dialog: Network Error", s [4]);
 		Assert.DoesNotContain ("Google Play", s [4]);
+		Assert.Contains ("leaderboard YOUR_LEADERBOARD_ID, best 0", Play ("net off", "wait 1", "net on", "click BtnLeaderBoard") [4]);
 	}
 
 	[Fact]
