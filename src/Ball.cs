@@ -36,7 +36,7 @@ public class Ball : MonoBehaviour {
                 // scoring during the one-second wait.
                 transform.GetComponent<MeshRenderer>().enabled = false;
                 transform.GetComponent<SphereCollider>().enabled = false;
-                GameObject targetParticle = (GameObject)Instantiate (tempParticle, this.transform.position, Quaternion.identity);
+                Instantiate (tempParticle, this.transform.position, Quaternion.identity);
 				GameManager.instance.Invoke ("GameOverLogic", 1);
 			}
 		}
@@ -53,8 +53,7 @@ public class Ball : MonoBehaviour {
 	/// always a neighbour of the current one in tempColor.
 	/// </summary>
 	void ChangeBallColor() {
-		int tempRand = UnityEngine.Random.Range (0, 2);
-		if (tempRand == 0) {
+		if (UnityEngine.Random.Range (0, 2) == 0) {
 			colorIndex--;
 			if (colorIndex < 0) {
 				colorIndex = 3;

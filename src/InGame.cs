@@ -23,8 +23,7 @@ public class InGame : MonoBehaviour {
 
 	public void BtnTapToPlay() {
 		Sound.instance.PlaySfx (Sound.instance.audioBtnTap);
-		GameObject tempTextObj = GameObject.Find ("TapToPlay");
-		Destroy (tempTextObj);
+		Destroy (GameObject.Find ("TapToPlay"));
 		// Play starts only here; Ball scoring and touch rotation both wait for START_FLAG.
 		Constant.START_FLAG = true;
 	}

@@ -22,8 +22,7 @@ public class RotatePlayerByTouch : MonoBehaviour {
 			// just one turn.
 			if (Input.touchCount == 1) { //need only one finger to rotate
 				if (Input.GetTouch (0).phase == TouchPhase.Began) {
-					Vector3 touchPostion = Input.GetTouch (0).position;
-					RotateCircle (touchPostion);
+					RotateCircle (Input.GetTouch (0).position);
 				}
 			}
 		}
