@@ -66,7 +66,7 @@ public class GoogleAd : MonoBehaviour {
 		}
 	}
 
-	public void DestoryBannerAd () {
+	public void DestroyBannerAd () {
 		if (bannerAd != null) {
 			GoogleMobileAd.DestroyBanner (bannerAd.id);
 		}

@@ -186,7 +186,7 @@ public class ServiceCallTests {
 		ads.ShowBannerAd ();
 		ads.HideBannerAd ();
 		ads.RefreshBannerAd ();
-		ads.DestoryBannerAd ();
+		ads.DestroyBannerAd ();
 		Assert.Single (Regex.Matches (printed.ToString (), "interstitial shown"));
 		Assert.DoesNotContain ("no interstitial", printed.ToString ());
 		Assert.DoesNotContain ("banner", printed.ToString ());
