@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>
 /// Each test plays the game through the start, in its own process, as a player would.
 /// </summary>
-public class JobTests {
+public class PlayTests {
 	static readonly string[] ScoreOneThenDie = { "wait 1", "click BtnPlay", "click BtnTapToPlay", "bounce", "touch 100", "bounce", "wait 1" };
 
 	/// <summary>
